@@ -1,7 +1,7 @@
 /*
  * Flips the obstacle 180 degrees on a double tap. The first tap starts a 0.5 s window that Update
- * counts. A second tap inside that window rotates the obstacle, while an expired window or a late
- * second tap clears the count.
+ * counts. A second tap inside that window rotates the obstacle and clears the count, as an expired
+ * window or a late second tap does.
  */
 using UnityEngine;
 
@@ -33,6 +33,7 @@ public class ObstacleRotate : MonoBehaviour
         if (click == 2 && clickTime < 0.5)
         {
             click = 0;
+            clickTime = 0;
             transform.Rotate(0, 0, 180);
         }
 

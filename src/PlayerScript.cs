@@ -52,7 +52,7 @@ public class PlayerScript : MonoBehaviour
 
         if (GameObject.Find("GameManager") == null)
         {
-            Instantiate(GameManager, new Vector3(0f, 0f, 0f), Quaternion.identity);
+            Instantiate(GameManager, new Vector3(0f, 0f, 0f), Quaternion.identity).name = "GameManager";
         }
 
         myRig = GetComponent<Rigidbody2D>();
