@@ -62,14 +62,13 @@ namespace UnityEngine
         public int fontSize { get; set; }
     }
 
-    // Plays from the moment it is made until its duration has passed.
+    // Plays for its duration, one second, from the moment it is made.
     public class ParticleSystem : Component
     {
         [NonSerialized] readonly double started = Time.now;
 
         public Color startColor { get; set; } = Color.white;
-        public float duration { get; set; } = 1;   // set: host
-        public bool isPlaying { get { return Time.now - started < duration; } }
+        public bool isPlaying { get { return Time.now - started < 1; } }
     }
 
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }

@@ -34,14 +34,9 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Instantiate(original, null);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            T copy = Instantiate(original, null);
+            T copy = Instantiate(original, (Transform)null);
             Transform transform = ((GameObject)(Object)copy).transform;
             transform.localPosition = position;
             transform.localEulerAngles = rotation.eulerAngles;
