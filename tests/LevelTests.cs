@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -68,7 +69,7 @@ public class LevelTests
     public void CollisionSoundsWaitOutTheirCooldown()
     {
         var game = new Game("Level 1");
-        Assert.Equal(1, Game.Count(game.Do("touch Circle512X512 TurnBox", "touch Circle512X512 DragBox").Replace("sound ColSound2", "sound ColSound1").Replace("sound ColSound3", "sound ColSound1"), "sound ColSound1"));
+        Assert.Single(Regex.Matches(game.Do("touch Circle512X512 TurnBox", "touch Circle512X512 DragBox"), "sound ColSound"));
         Assert.Contains("sound Spring", game.Do("wait 0.3", "touch Circle512X512 GoalChild"));
         Assert.DoesNotContain("sound", game.Do("wait 0.9", "touch Circle512X512 GoalChild", "touch Circle512X512 TurnBox"));
         Assert.Contains("sound Spring", game.Do("wait 0.2", "touch Circle512X512 GoalChild"));
