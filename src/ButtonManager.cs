@@ -23,7 +23,7 @@ public class ButtonManager : MonoBehaviour
 
         if (levelNumber!=null)
         {
-            levelNumber.text = "Level " + SceneManager.GetActiveScene().name;
+            levelNumber.text = SceneManager.GetActiveScene().name;
         }
     }
 

@@ -214,7 +214,7 @@ public class PlayerScript : MonoBehaviour
     {
         PlayerPrefs.SetInt(SceneManager.GetActiveScene().name, 1);
 
-        yield return new WaitForSeconds(3f);
+        yield return new WaitForSeconds(nextSceneLoadTime);
         if (lastLevel == false)
         {
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);

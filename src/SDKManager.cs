@@ -35,7 +35,7 @@ public class SDKManager : MonoBehaviour
         {
             if (!instance)
             {
-                instance = new SDKManager();
+                instance = new GameObject("SDKManager").AddComponent<SDKManager>();
             }
             return instance;
         }
@@ -58,6 +58,10 @@ public class SDKManager : MonoBehaviour
         if (Application.platform != RuntimePlatform.Android || m_SDKType != SDKType.AD)
         {
             Hide = true;
+        }
+        if (Hide)
+        {
+            return;
         }
         ac = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 
@@ -611,7 +615,7 @@ public class SDKManager : MonoBehaviour
         print("SDKQuit");
         using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject obj = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using AndroidJavaObject obj = jc.GetStatic<AndroidJavaObject>("currentActivity");
 
             if (obj != null)
             {
@@ -623,7 +627,7 @@ public class SDKManager : MonoBehaviour
     //退出游戏
     public void Quit_UnityByType()
     {
-        if (cps && Chanel!="爱奇艺")
+        if (cps && !Chanel.Contains("爱奇艺"))
         {
             Application.Quit(); return;
         }

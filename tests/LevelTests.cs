@@ -22,7 +22,7 @@ public class LevelTests
         Assert.Equal(0.5f, Game.Get<Text>("btnPower/PowerLabel").color.a);
         Assert.Equal("7", Game.Get<TextMesh>("LevelText").text);
         Assert.Equal(-19, Game.Get<MeshRenderer>("LevelText").sortingOrder);
-        Assert.Equal("Level Level 7", Game.Get<Text>("LevelNumber").text);
+        Assert.Equal("Level 7", Game.Get<Text>("LevelNumber").text);
     }
 
     [Fact]

@@ -20,6 +20,14 @@ public class SdkTests
         Assert.Equal(1, Game.Get<PopShop>("Ball").skinItems.Count(i => i.isUnlock));
     }
 
+    [Fact]
+    public void AnInstanceAskedForBeforeAnyAwakeIsOneWorkingHiddenManager()
+    {
+        new Game("MainMenu");
+        Assert.Equal("Null", SDKManager.Instance.GetChanel());
+        Assert.Same(SDKManager.Instance, Game.Get<SDKManager>("SDKManager"));
+    }
+
     [Theory]
     [InlineData("oppo", null, false)]
     [InlineData("2345", "A", true)]

@@ -34,6 +34,7 @@ namespace UnityEngine
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         internal static readonly List<(Object target, double time)> destroys = new List<(Object, double)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        internal static bool building;
         static GameObject pressed;
         static int frame;
 
@@ -340,7 +341,9 @@ namespace UnityEngine
             SceneManager.active = new Scene { name = name, buildIndex = operation.index };
             Time.timeSinceLevelLoad = 0;
             Log("scene " + name);
+            building = true;
             SceneBuilder?.Invoke(name);
+            building = false;
         }
     }
 

@@ -136,7 +136,8 @@ namespace UnityEngine
             return component;
         }
 
-        // host: scene building. Serialized strings start as "" and arrays empty, as Unity's loader leaves them.
+        // Serialized strings start as "" and arrays empty, as Unity's loader leaves them. Awake runs at once, as in
+        // Unity, except while the host builds a scene: there it waits for the frame, when the fields are wired.
         public T AddComponent<T>() where T : Component
         {
             var component = (T)Activator.CreateInstance(typeof(T), true);
@@ -155,7 +156,13 @@ namespace UnityEngine
                     f.SetValue(component, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                 }
             }
-            return (T)Attach(component);
+            Attach(component);
+            if (!Engine.building && component is MonoBehaviour b && activeInHierarchy)
+            {
+                b.awoken = true;
+                Engine.Call(b, "Awake");
+            }
+            return component;
         }
 
         public T GetComponent<T>()
