@@ -25,7 +25,7 @@ public class PlanePowerScript : MonoBehaviour
 
     private void GeneratePowerBall()
     {
-        GameObject newball = (GameObject)Instantiate(powerBall, gameObject.transform.GetChild(0).position, Quaternion.identity);
+        GameObject newball = Instantiate(powerBall, gameObject.transform.GetChild(0).position, Quaternion.identity);
         newball.GetComponent<Rigidbody2D>().AddForce(new Vector2(-1f, -1f) * 120f);
     }
 

@@ -157,7 +157,7 @@ public class PlayerScript : MonoBehaviour
             col.collider.GetComponent<SpriteRenderer>().color = Color.red;
 
             ContactPoint2D contact = col.contacts[0];
-            GameObject impact = (GameObject)Instantiate(hitImpact, contact.point, Quaternion.identity);
+            GameObject impact = Instantiate(hitImpact, contact.point, Quaternion.identity);
             impact.transform.localScale = new Vector3(2f, 2f, 2f);
             completed = true;
             Levelpaar();
@@ -249,7 +249,7 @@ public class PlayerScript : MonoBehaviour
     void GenerateParticles()
     {
         // Each burst spawns at a random x within 2.5 of the camera, 5 below it and 10 ahead on z.
-        GameObject newParticle = (GameObject)Instantiate(Effects, Camera.main.transform.position + new Vector3(Random.Range(-2.5f, 2.5f), -5f, 10f), Quaternion.identity);
+        GameObject newParticle = Instantiate(Effects, Camera.main.transform.position + new Vector3(Random.Range(-2.5f, 2.5f), -5f, 10f), Quaternion.identity);
 
         // Integer Random.Range leaves out the upper bound, so the y scale runs from 50 to 89.
         newParticle.transform.localScale = new Vector3(10f, Random.Range(50, 90), 1f);
