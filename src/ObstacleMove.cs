@@ -16,7 +16,7 @@ public class ObstacleMove : MonoBehaviour
 
     private bool tapped;
     private float tappedTime;
-    private Vector3 finPos;
+    private Vector3 grabOffset;
 
     void Start()
     {
@@ -43,9 +43,9 @@ public class ObstacleMove : MonoBehaviour
         {
             Time.timeScale = 0.5f;
             obstacleBG.GetComponent<SpriteRenderer>().color = new Color(0f, 0f, 0f, 0.4f);
-            // Subtracting finPos keeps the grab offset, so grabbing 1 unit right of centre keeps
-            // the pointer 1 unit right of centre instead of snapping the centre onto it.
-            transform.position = Camera.main.ScreenToWorldPoint(Input.mousePosition) + new Vector3(0f, 0f, 10f) - finPos;
+            // Subtracting grabOffset keeps the grab point under the pointer: grabbing 1 unit right of
+            // centre keeps the pointer 1 unit right of centre instead of snapping the centre onto it.
+            transform.position = Camera.main.ScreenToWorldPoint(Input.mousePosition) + new Vector3(0f, 0f, 10f) - grabOffset;
             // Each axis is held inside its bounds; for example, with xMax 2 a pointer at x 3.5
             // leaves the obstacle at x 2.
             transform.position = new Vector3(Mathf.Clamp(transform.position.x, xMin, xMax), Mathf.Clamp(transform.position.y, yMin, yMax), transform.position.z);
@@ -56,8 +56,7 @@ public class ObstacleMove : MonoBehaviour
     {
         FindObjectOfType<AudioManager>().Tap.Play();
         Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition) + new Vector3(0f, 0f, 10f);
-        Vector3 currentPos = this.transform.position;
-        finPos = mousePos - currentPos;
+        grabOffset = mousePos - transform.position;
         tapped = true;
     }
 
